@@ -22,7 +22,6 @@ namespace VisualStudio
         private readonly Form m_toolWindowForm = new Form();
         private readonly object m_dte;
         private readonly object m_addIn;
-        private bool m_solutionOpen;
 
         public Host()
         {
@@ -33,7 +32,7 @@ namespace VisualStudio
                 { "Progress", args => Print("StatusBar.Progress(" + string.Join(", ", args) + ")") },
             });
             object solution = Automation.Create(new Dictionary<string, Func<object[], object>> {
-                { "get_IsOpen", args => m_solutionOpen },
+                { "get_IsOpen", args => m_commands.Exists(command => command.StartsWith("File.OpenProject ")) },
             });
             object toolWindow = Automation.Create(new Dictionary<string, Func<object[], object>> {
                 { "set_Visible", args => {
@@ -59,7 +58,6 @@ namespace VisualStudio
                 { "ExecuteCommand", args => {
                     Print("ExecuteCommand(" + args[0] + ", " + args[1] + ")");
                     m_commands.Add(args[0] + " " + args[1]);
-                    m_solutionOpen |= (string)args[0] == "File.OpenProject";
                     return null;
                 } },
             });
