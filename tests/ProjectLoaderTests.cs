@@ -93,7 +93,7 @@ public class ProjectLoaderTests : IDisposable
         }
     }
 
-    private static DownloadInfo Download(string url, params Cookie[] cookies)
+    internal static DownloadInfo Download(string url, params Cookie[] cookies)
     {
         // DownloadInfo's constructor reads the browser's HtmlDocument, which Mono's WebBrowser never has.
         DownloadInfo info = (DownloadInfo)FormatterServices.GetUninitializedObject(typeof(DownloadInfo));
@@ -104,7 +104,7 @@ public class ProjectLoaderTests : IDisposable
         return info;
     }
 
-    private static string Serve(int status, byte[] body, Action<string> fetch)
+    internal static string Serve(int status, byte[] body, Action<string> fetch)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CPBrowser;
 using EnvDTE;
+using ICSharpCode.SharpZipLib.Zip;
 using VisualStudio;
 using Xunit;
 
@@ -136,7 +138,154 @@ public class StartTests : IDisposable
         Assert.False(splitter.Panel1Collapsed);
 
         Control picture = browser.ProjectTree.Controls.OfType<CloseButton>().Single().Controls[0];
-        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picture, new object[] { EventArgs.Empty });
+        Raise(picture, typeof(Control), "OnClick", EventArgs.Empty);
         Assert.True(splitter.Panel1Collapsed);
+    }
+
+    /// <summary>Raises one of a control's protected On... methods, as its window or engine would.</summary>
+    private static void Raise(Control control, Type owner, string method, EventArgs args)
+    {
+        owner.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
+    }
+
+    private static ToolStripComboBox UrlBox(CPBrowserCtl browser)
+    {
+        return (ToolStripComboBox)browser.Controls.OfType<ToolStrip>().Single().Items["ComboURL"];
+    }
+
+    [Fact]
+    public void AnArticlePageShowsBusyUntilLoadedThenJoinsTheUrlHistoryOnce()
+    {
+        CPBrowserCtl browser = Start(new Host());
+        ToolStripComboBox urlBox = UrlBox(browser);
+        foreach (string other in new[] { "http://www.example.com/KB/cs/App.aspx", "http://www.codeproject.com/script/Membership/Profiles.aspx" })
+        {
+            Raise(browser.WebBrowserCtl, typeof(WebBrowser), "OnNavigating", new WebBrowserNavigatingEventArgs(new Uri(other), ""));
+            Raise(browser.WebBrowserCtl, typeof(WebBrowser), "OnDocumentCompleted", new WebBrowserDocumentCompletedEventArgs(new Uri(other)));
+            Assert.NotEqual(other, urlBox.Text);
+            Assert.Equal(Cursors.Default, browser.Cursor);
+            Assert.Empty(urlBox.Items);
+        }
+
+        string article = "http://www.codeproject.com/KB/cs/App.aspx";
+        Raise(browser.WebBrowserCtl, typeof(WebBrowser), "OnNavigating", new WebBrowserNavigatingEventArgs(new Uri(article), ""));
+        StringWriter statusBar = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(statusBar);
+        Raise(browser.WebBrowserCtl, typeof(WebBrowser), "OnProgressChanged", new WebBrowserProgressChangedEventArgs(50, 100));
+        Console.SetOut(console);
+        Assert.Contains("StatusBar.Progress(True, Navigating..., 50, 100)", statusBar.ToString());
+        Assert.Equal(article, urlBox.Text);
+        Assert.Equal(Cursors.WaitCursor, browser.Cursor);
+
+        Raise(browser.WebBrowserCtl, typeof(WebBrowser), "OnDocumentCompleted", new WebBrowserDocumentCompletedEventArgs(new Uri(article)));
+        Raise(browser.WebBrowserCtl, typeof(WebBrowser), "OnDocumentCompleted", new WebBrowserDocumentCompletedEventArgs(new Uri(article)));
+        Assert.Equal(Cursors.Default, browser.Cursor);
+        Assert.Equal(new object[] { article }, urlBox.Items.Cast<object>());
+    }
+
+    [Fact]
+    public void ADownloadedArchiveIsUnpackedOpenedAndListedWithItsArticle()
+    {
+        Host host = new Host();
+        CPBrowserCtl browser = Start(host);
+        string folder = Path.Combine(DownloadsRoot, "Sample");
+        m_folders.Add(folder);
+        MemoryStream zip = new MemoryStream();
+        using (ZipOutputStream zipStream = new ZipOutputStream(zip))
+        {
+            zipStream.PutNextEntry(new ZipEntry("Sample.sln"));
+            zipStream.WriteByte((byte)'x');
+        }
+
+        // The worker gets what the Navigating handler builds from a .zip link and the page's cookies.
+        BackgroundWorker worker = (BackgroundWorker)typeof(CPBrowserCtl).GetField("m_downloadWorkerThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
+        bool completed = false;
+        worker.RunWorkerCompleted += (sender, e) => completed = true;
+        ProjectLoaderTests.Serve(200, zip.ToArray(), url =>
+        {
+            DownloadInfo info = ProjectLoaderTests.Download(url, new System.Net.Cookie("LoginKey", "1"));
+            info.ArticleUrl = new Uri("http://www.codeproject.com/KB/cs/Sample.aspx");
+            worker.RunWorkerAsync(info);
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!completed && DateTime.Now < end)
+                Application.DoEvents();
+        });
+
+        Assert.Contains("File.OpenProject \"" + Path.Combine(folder, "Sample.sln") + "\"", host.Commands);
+        Assert.Equal("http://www.codeproject.com/KB/cs/Sample.aspx", ((ProjectEntry)Node(browser, folder).Tag).Url);
+        Assert.False(browser.Controls.OfType<SplitContainer>().Single().Panel1Collapsed);
+        Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "Sample.zip")));
+    }
+
+    [Fact]
+    public void DoubleClickOpensAProjectsSolutionOrTheProjectFileClicked()
+    {
+        Host host = new Host();
+        CPBrowserCtl browser = Start(host);
+        string folder = Project("App.sln", "src/App.csproj");
+        browser.ProjectTree.AddProjectToTree(new ProjectEntry(folder, ""));
+        TreeNode project = Node(browser, folder);
+
+        foreach (TreeNode node in new[] { project, project.Nodes[1] })
+            Raise(Tree(browser), typeof(TreeView), "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0));
+        Assert.Equal(new[] {
+            "File.OpenProject \"" + Path.Combine(folder, "App.sln") + "\"",
+            "File.OpenProject \"" + Path.Combine(folder, "src", "App.csproj") + "\"" }, host.Commands);
+    }
+
+    /// <summary>Presses Delete on a node and answers the confirmation box.</summary>
+    private static void DeleteAnswering(CPBrowserCtl browser, TreeNode node, DialogResult answer)
+    {
+        Tree(browser).SelectedNode = node;
+        using (Timer timer = new Timer { Interval = 100 })
+        {
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal)
+                    {
+                        form.DialogResult = answer;
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            Raise(Tree(browser), typeof(Control), "OnKeyUp", new KeyEventArgs(Keys.Delete));
+        }
+    }
+
+    [Fact]
+    public void DeleteRemovesTheFileOrProjectFolderOnlyAfterYes()
+    {
+        CPBrowserCtl browser = Start(new Host());
+        string folder = Project("App.sln", "App.csproj");
+        browser.ProjectTree.AddProjectToTree(new ProjectEntry(folder, ""));
+        TreeNode project = Node(browser, folder);
+        TreeNode file = project.Nodes[1];
+
+        DeleteAnswering(browser, file, DialogResult.No);
+        Assert.True(File.Exists(Path.Combine(folder, "App.csproj")));
+        Assert.Equal(project, file.Parent);
+
+        DeleteAnswering(browser, file, DialogResult.Yes);
+        Assert.False(File.Exists(Path.Combine(folder, "App.csproj")));
+        Assert.Null(file.Parent);
+
+        DeleteAnswering(browser, project, DialogResult.Yes);
+        Assert.False(Directory.Exists(folder));
+        Assert.Null(Node(browser, folder));
+    }
+
+    [Fact]
+    public void ResizingTheWindowResizesTheUrlBoxDownToAMinimum()
+    {
+        Host host = new Host();
+        CPBrowserCtl browser = Start(host);
+        host.ToolWindowForm.ClientSize = new System.Drawing.Size(1000, 600);
+        Assert.Equal(650, UrlBox(browser).Width);
+        host.ToolWindowForm.ClientSize = new System.Drawing.Size(400, 600);
+        Assert.Equal(150, UrlBox(browser).Width);
     }
 }
