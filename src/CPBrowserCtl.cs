@@ -185,6 +185,7 @@ namespace CPBrowser
 
             // Disable the status bar commands to prevent a lockup
             ((_DTE)m_dte).StatusBar.Clear();
+            ((_DTE)m_dte).StatusBar.Animate(false, vsStatusAnimation.vsStatusAnimationSync);
             ((_DTE)m_dte).StatusBar.Progress(false, "", 1, 1);
         }
 

@@ -256,6 +256,8 @@ namespace CPBrowser
                 // A malformed file is caught below and simply yields no saved projects. Folders on
                 // disk are still listed by the scan that follows.
                 List<ProjectEntry> projects = (List<ProjectEntry>)serializer.Deserialize(XmlReader.Create(reader, settings));
+                // Each add saves the list, so the file is closed before the adds
+                reader.Close();
                 foreach (ProjectEntry project in projects)
                 {
                     AddProjectToTree(project);
@@ -300,8 +302,9 @@ namespace CPBrowser
                 writer = new StreamWriter(filename);
                 serializer.Serialize(writer, projects);
             }
-            catch
+            catch (Exception e)
             {
+                MessageBox.Show("Unable to save the project list: " + e.Message, "Code Project Browser", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
@@ -423,6 +426,8 @@ namespace CPBrowser
                     {
                         Icon icon = Icon.FromHandle(shinfo.hIcon);
                         ImageListCtl.Images.Add(ext, icon);
+                        // The image list holds its own copy, so the shell's handle is released
+                        Win32.DestroyIcon(shinfo.hIcon);
                     }
                 }
 

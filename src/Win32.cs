@@ -39,5 +39,8 @@ namespace CPBrowser
 
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public static extern int SHGetFileInfo(string pszPath, uint dwFileAttributes, out SHFILEINFO psfi, uint cbFileInfo, SHGFI uFlags);
+
+        [DllImport("user32.dll")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
     }
 }
