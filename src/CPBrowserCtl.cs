@@ -124,7 +124,7 @@ namespace CPBrowser
                         {
                             // Indicate that we are doing something
                             ShowBusy();
-                            ((_DTE)m_dte).StatusBar.Text = "Downloading Code Project file...";
+                            m_dte.StatusBar.Text = "Downloading Code Project file...";
 
                             // Collect the article's URL cookie
                             string cookie;
@@ -176,27 +176,27 @@ namespace CPBrowser
             this.Cursor = Cursors.WaitCursor;
 
             // Disable the status bar commands to prevent a lockup
-            ((_DTE)m_dte).StatusBar.Clear();
-            ((_DTE)m_dte).StatusBar.Animate(true, vsStatusAnimation.vsStatusAnimationSync);
+            m_dte.StatusBar.Clear();
+            m_dte.StatusBar.Animate(true, vsStatusAnimation.vsStatusAnimationSync);
         }
         private void ShowNotBusy()
         {
             this.Cursor = Cursors.Default;
 
             // Disable the status bar commands to prevent a lockup
-            ((_DTE)m_dte).StatusBar.Clear();
-            ((_DTE)m_dte).StatusBar.Animate(false, vsStatusAnimation.vsStatusAnimationSync);
-            ((_DTE)m_dte).StatusBar.Progress(false, "", 1, 1);
+            m_dte.StatusBar.Clear();
+            m_dte.StatusBar.Animate(false, vsStatusAnimation.vsStatusAnimationSync);
+            m_dte.StatusBar.Progress(false, "", 1, 1);
         }
 
         private void WebBrowserCtl_ProgressChanged(object sender, WebBrowserProgressChangedEventArgs e)
         {
             if (this.m_navigating)
             {
-                ((_DTE)m_dte).StatusBar.Progress(true,
-                                                 "Navigating...",
-                                                 (int)e.CurrentProgress,
-                                                 (int)e.MaximumProgress);
+                m_dte.StatusBar.Progress(true,
+                                       "Navigating...",
+                                       (int)e.CurrentProgress,
+                                       (int)e.MaximumProgress);
             }
         }
 
@@ -265,10 +265,10 @@ namespace CPBrowser
         }
         private void DownloadWorkerThread_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            ((_DTE)m_dte).StatusBar.Progress(true,
-                                             "Downloading Code Project file...",
-                                             e.ProgressPercentage,
-                                             100);
+            m_dte.StatusBar.Progress(true,
+                                   "Downloading Code Project file...",
+                                   e.ProgressPercentage,
+                                   100);
         }
 
         // Runs on the GUI Thread

@@ -30,7 +30,7 @@ namespace CPBrowser
 
         private CPBrowserCtl m_cpBrowserCtl;
         public delegate void ClosedDelegate(object sender, EventArgs e);
-        public event ProjectTreeView.ClosedDelegate OnClosed;
+        public event ClosedDelegate OnClosed;
 
         /// <summary>
         /// Constructor
