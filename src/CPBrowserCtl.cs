@@ -218,7 +218,7 @@ namespace CPBrowser
 
         private bool IsArticleURL(Uri uri)
         {
-            if (String.Compare(uri.Host, "www.codeproject.com", true) != 0)
+            if (String.Compare(uri.Host, ProjectLoader.CODE_PROJECT_HOST, true) != 0)
             {
                 return false;
             }
@@ -230,8 +230,7 @@ namespace CPBrowser
         }
         public void NavigateHome()
         {
-            const string INDEX_HTML_FILE = "http://www.codeproject.com";
-            WebBrowserCtl.Navigate(INDEX_HTML_FILE);
+            WebBrowserCtl.Navigate(ProjectLoader.CODE_PROJECT_HOME);
         }
 
         private void DownloadWorkerThread_DoWork(object sender, DoWorkEventArgs e)
@@ -417,7 +416,7 @@ namespace CPBrowser
             try
             {
                 System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo();
-                psi.FileName = "http://www.caltebex.com/index.php?WT.mc_id=CPFeature";
+                psi.FileName = ProjectLoader.CALTEBEX_HOME;
                 psi.LoadUserProfile = true;
                 psi.UseShellExecute = true;
                 System.Diagnostics.Process.Start(psi);
