@@ -127,11 +127,6 @@ namespace CPBrowser
                             m_dte.StatusBar.Text = "Downloading Code Project file...";
 
                             // Collect the article's URL cookie
-                            string cookie;
-                            if (WebBrowserCtl.Document != null)
-                            {
-                                cookie = WebBrowserCtl.Document.Cookie;
-                            }
                             DownloadInfo info = new DownloadInfo(e.Url,
                                                                  WebBrowserCtl.Url,
                                                                  WebBrowserCtl.Document);
