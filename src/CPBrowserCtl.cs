@@ -67,7 +67,7 @@ namespace CPBrowser
         }
         private void InitializeCommandBarUI()
         {
-            Bitmap imgBrowserCtl = null;
+            Bitmap imgCommandBar = null;
             Graphics graphCommandBar = null;
             Brush brushCommandBar = null;
             try
@@ -75,12 +75,12 @@ namespace CPBrowser
                 // Create old school gradient background for toolbar
                 Color clrTop = Color.FromArgb(250, 250, 250);
                 Color clrBot = Color.FromArgb(190, 190, 160);
-                imgBrowserCtl = new Bitmap(Screen.PrimaryScreen.WorkingArea.Width, this.ToolStripCtl.Height);
-                Rectangle rectImage = new Rectangle(new Point(0, 0), imgBrowserCtl.Size);
-                graphCommandBar = Graphics.FromImage(imgBrowserCtl);
+                imgCommandBar = new Bitmap(Screen.PrimaryScreen.WorkingArea.Width, this.ToolStripCtl.Height);
+                Rectangle rectImage = new Rectangle(new Point(0, 0), imgCommandBar.Size);
+                graphCommandBar = Graphics.FromImage(imgCommandBar);
                 brushCommandBar = new LinearGradientBrush(rectImage, clrTop, clrBot, LinearGradientMode.Vertical);
                 graphCommandBar.FillRectangle(brushCommandBar, rectImage);
-                this.ToolStripCtl.BackgroundImage = imgBrowserCtl;
+                this.ToolStripCtl.BackgroundImage = imgCommandBar;
             }
             catch
             {

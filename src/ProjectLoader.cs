@@ -182,13 +182,13 @@ namespace CPBrowser {
       string archiveNoExt = Path.GetFileNameWithoutExtension(projectsArchiveName);
       // The folder is named after the archive, so a second download of the same archive writes
       // into the same folder and overwrites files.
-      string projectName = Path.Combine(m_downloadsRoot, archiveNoExt);
+      string projectFolder = Path.Combine(m_downloadsRoot, archiveNoExt);
 
-      if (!Directory.Exists(projectName)) { 
-        Directory.CreateDirectory(projectName);
+      if (!Directory.Exists(projectFolder)) { 
+        Directory.CreateDirectory(projectFolder);
       }
 
-      string baseFull = Path.GetFullPath(projectName);
+      string baseFull = Path.GetFullPath(projectFolder);
       // A trailing separator keeps a sibling like "Foo2" from passing the prefix check for "Foo".
       if (!baseFull.EndsWith(Path.DirectorySeparatorChar.ToString())) {
         baseFull += Path.DirectorySeparatorChar;
@@ -202,7 +202,7 @@ namespace CPBrowser {
           string entryName = entry.Name.Replace('/', Path.DirectorySeparatorChar);
           // GetFullPath resolves ".." segments, so the prefix check below sees the real
           // destination.
-          string targetPath = Path.GetFullPath(Path.Combine(projectName, entryName));
+          string targetPath = Path.GetFullPath(Path.Combine(projectFolder, entryName));
 
           // Entries must stay inside the project folder.
           if (!targetPath.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase)) {
@@ -232,7 +232,7 @@ namespace CPBrowser {
         }
       }
 
-      return projectName;
+      return projectFolder;
     }
 
     public string ExtractNameFromUrl(string url) {
@@ -260,23 +260,23 @@ namespace CPBrowser {
         exeFiles = new List<string>();
       }
 
-      string[] projectFilesUnderPath = Directory.GetFiles(path, @"*.*", 
+      string[] filesUnderPath = Directory.GetFiles(path, @"*.*", 
                                    System.IO.SearchOption.AllDirectories);
 
-      foreach (string pjFile in projectFilesUnderPath) {
+      foreach (string filePath in filesUnderPath) {
         // Matches only backslash paths, so any file under a "backup" folder is skipped on Windows.
-        if (pjFile.ToLower().IndexOf(@"\backup\") != -1) {
+        if (filePath.ToLower().IndexOf(@"\backup\") != -1) {
           continue;
         }
 
         // Project files are tested first, so a name matching both patterns counts only as a
         // project.
-        if (IsProjectFile(pjFile)) {
-          projectFiles.Add(pjFile);
-        } else if (IsSolutionFile(pjFile)) {
-          solutionFiles.Add(pjFile);
-        } else if (IsExecutableFile(pjFile)) {
-          exeFiles.Add(pjFile);
+        if (IsProjectFile(filePath)) {
+          projectFiles.Add(filePath);
+        } else if (IsSolutionFile(filePath)) {
+          solutionFiles.Add(filePath);
+        } else if (IsExecutableFile(filePath)) {
+          exeFiles.Add(filePath);
         }
       }
     }
